@@ -28,9 +28,7 @@ namespace ListProzesse
 				{
 					Console.WriteLine(thisPrc.ProcessName);
 					Console.WriteLine(thisPrc.MainModule.FileName);
-					// Minutes is only the minutes part of the TimeSpan, 0 to 59, so 75 minutes
-					// prints 15.
-					Console.WriteLine(thisPrc.TotalProcessorTime.Minutes.ToString());
+					Console.WriteLine(((int)thisPrc.TotalProcessorTime.TotalMinutes).ToString());
 					ProcessModuleCollection procMods = thisPrc.Modules;
 				   
 					foreach(ProcessModule pMod in procMods)
