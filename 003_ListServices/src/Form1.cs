@@ -172,8 +172,9 @@ namespace ListServices
 					}
 				}
 				// Rebuilds the list so status, checkboxes and dependents show the state after the
-				// change.
-				loadServices();
+				// change; only once the item's check has changed, as the list must not be cleared
+				// under it.
+				this.BeginInvoke(new MethodInvoker(loadServices));
 			}
 		}
 	}
