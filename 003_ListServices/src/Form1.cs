@@ -126,6 +126,10 @@ namespace ListServices
 		/// stop a service through ItemCheck.
 		/// </summary>
 		private bool onLoad = true;
+		/// <summary>
+		/// How long a start or stop may take before the form gives up waiting.
+		/// </summary>
+		private static readonly TimeSpan statusTimeout = TimeSpan.FromSeconds(30);
 		private void loadServices()
 		{
 			onLoad = true;
@@ -156,20 +160,35 @@ namespace ListServices
 				// Column 1 holds ServiceName, following the column order set in
 				// InitializeComponent.
 				ServiceController sc = new ServiceController(this.lvServices.Items[e.Index].SubItems[1].Text);
-				if (e.NewValue == CheckState.Checked)
+				try
 				{
-					sc.Start();
-					// Waits with no timeout, so the form stays blocked until the service reports
-					// Running.
-					sc.WaitForStatus(ServiceControllerStatus.Running);
-				}
-				else
-				{
-					if (sc.CanStop)
+					if (e.NewValue == CheckState.Checked)
 					{
-						sc.Stop();
-						sc.WaitForStatus(ServiceControllerStatus.Stopped);
+						sc.Start();
+						// The form stays blocked until the service reports Running, at most for the
+						// timeout.
+						sc.WaitForStatus(ServiceControllerStatus.Running, statusTimeout);
 					}
+					else
+					{
+						if (sc.CanStop)
+						{
+							sc.Stop();
+							sc.WaitForStatus(ServiceControllerStatus.Stopped, statusTimeout);
+						}
+					}
+				}
+				catch (InvalidOperationException ex)
+				{
+					MessageBox.Show("Fehler beim Starten oder Beenden von " + sc.ServiceName + ": " + ex.Message);
+				}
+				catch (System.ServiceProcess.TimeoutException)
+				{
+					MessageBox.Show("Der Dienst " + sc.ServiceName + " hat seinen neuen Status nicht innerhalb von " + statusTimeout.TotalSeconds + " Sekunden erreicht.");
+				}
+				finally
+				{
+					sc.Close();
 				}
 				// Rebuilds the list so status, checkboxes and dependents show the state after the
 				// change; only once the item's check has changed, as the list must not be cleared

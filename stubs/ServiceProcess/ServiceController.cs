@@ -1,7 +1,8 @@
 // Stand-in for the Windows service manager, which this machine lacks: only what ListServices
 // calls. Its services live in memory for the life of the process, read from the file that
 // LISTSERVICES_FILE names, else from services.txt beside this assembly. One service a line:
-// name;display name;Running or Stopped;true or false (can be stopped);dependents, comma-separated.
+// name;display name;Running or Stopped;true or false (can be stopped);dependents, comma-separated;
+// and, optionally, Disabled (Start fails) or Fails (starts, then stops again at once).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,9 +54,13 @@ namespace System.ServiceProcess
 		public ServiceController[] DependentServices =>
 			fields[4].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(name => new ServiceController(name)).ToArray();
 
+		private string StartMode => fields.Length > 5 ? fields[5] : "";
+
 		public void Start()
 		{
-			fields[2] = ServiceControllerStatus.Running.ToString();
+			if (StartMode == "Disabled")
+				throw new InvalidOperationException("Der Dienst " + ServiceName + " ist deaktiviert und kann nicht gestartet werden.");
+			fields[2] = (StartMode == "Fails" ? ServiceControllerStatus.Stopped : ServiceControllerStatus.Running).ToString();
 		}
 
 		public void Stop()
@@ -63,10 +68,27 @@ namespace System.ServiceProcess
 			fields[2] = ServiceControllerStatus.Stopped.ToString();
 		}
 
-		public void WaitForStatus(ServiceControllerStatus desiredStatus)
+		public void WaitForStatus(ServiceControllerStatus desiredStatus, TimeSpan timeout)
 		{
+			DateTime end = DateTime.Now + timeout;
 			while (Status != desiredStatus)
+			{
+				if (DateTime.Now >= end)
+					throw new TimeoutException("Der Dienst " + ServiceName + " hat den Status " + desiredStatus + " nicht erreicht.");
 				Thread.Sleep(100);
+			}
+		}
+
+		// Holds no handle to free.
+		public void Close()
+		{
+		}
+	}
+
+	public class TimeoutException : SystemException
+	{
+		public TimeoutException(string message) : base(message)
+		{
 		}
 	}
 }
