@@ -120,6 +120,7 @@ namespace StartProzesse {
       // after exit, so this order is required.
       p.WaitForExit();
       MessageBox.Show("ExitCode: " + p.ExitCode);
+      p.Close();
     }
 
 		private void btnKillCalcApp_Click(object sender, System.EventArgs e) {
