@@ -3,7 +3,7 @@
 # linked, so that its process is named "Calc") as Calc.exe into a work folder that also holds
 # C:/Temp, the working folder that Mono makes of C:\Temp.
 set -e
-exe="$(cd "$(dirname "$0")/.." && pwd)/004_StartProzesse/bin/Debug/net48/StartProzesse.exe"
+exe="$(cd "$(dirname "$0")/.." && pwd)/StartProzesse/bin/Debug/net48/StartProzesse.exe"
 work="${TMPDIR:-/tmp}/StartProzesse"
 mkdir -p "$work/C:/Temp"
 [ -e "$work/Calc.exe" ] || cp /usr/bin/xcalc "$work/Calc.exe"
