@@ -145,10 +145,10 @@ namespace ListServices
 				ServiceController[] deps = sc.DependentServices;
 				// Stays empty for a service without dependents; otherwise every name ends with a
 				// semicolon.
-				string temp = "";
+				string dependentNames = "";
 				foreach(ServiceController ssc in deps)
-					temp += ssc.ServiceName + ";";
-				lvi.SubItems.Add(temp);
+					dependentNames += ssc.ServiceName + ";";
+				lvi.SubItems.Add(dependentNames);
 			}
 			onLoad = false;
 		}
